@@ -21,7 +21,7 @@ namespace Startup
 		private const uint FILE_ATTRIBUTE_NORMAL = 0x00000080;
 
 		object obj;
-		KeyForm Keypad;
+		SetTextDlg Keypad;
 		public int AdapterNo;
 		public string AdapterName;
 		private string strKeyName;
@@ -61,7 +61,7 @@ namespace Startup
 		public EthernetForm()
 		{
 			InitializeComponent();
-			Keypad = new KeyForm();
+			Keypad = new SetTextDlg();
 			vType.SelectedIndex = -1;
 
 			vAddress.MouseDown += new System.EventHandler(button1_Click);
@@ -154,10 +154,10 @@ namespace Startup
 			GlobalFunc.HMIBeep((int)Flag.Click);
 			Keypad.Top = this.Top;
 			Keypad.Left = this.Left;
-			Keypad.vInput.Text = ((Control)sender).Text; 
-			Keypad.vInput.SelectionStart = Keypad.vInput.Text.Length;
-			Keypad.ShowDialog();
-			((Control)sender).Text = Keypad.vInput.Text;
+			Keypad.Result = ((Control)sender).Text; 
+			Keypad.SelectedIdx = Keypad.Result.Length;
+			if (Keypad.ShowDialog() == DialogResult.OK)
+				((Control)sender).Text = Keypad.Result;
 		}
 
 		private void OK_Click(object sender, System.EventArgs e)

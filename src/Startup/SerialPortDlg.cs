@@ -295,6 +295,7 @@ namespace Startup
 				this.DialogResult = DialogResult.None;
 				string str = LangFuncs.GetString("<=Msg", lbBufferSize.Text,  MAX_SERIAL_BUFFER.ToString());
 				string strTitle = LangFuncs.GetString("Message");
+				MessageBox.Show(str, strTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
 			}else
 				this.DialogResult = DialogResult.OK;
 		}

@@ -1,0 +1,72 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Startup;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Startup.Tests
+{
+	/// <summary>
+	/// One settings file, coredll log and language folder for the whole run, in a temporary folder.
+	/// </summary>
+	public static class TestEnv
+	{
+		public static readonly string Root = Path.Combine(Path.GetTempPath(), "startup-tests-" + Guid.NewGuid().ToString("N"));
+		public static readonly string CoreDllLog = Path.Combine(Root, "coredll.log");
+		public static readonly string LangDir = Path.Combine(Root, "Language");
+
+		static TestEnv()
+		{
+			Directory.CreateDirectory(LangDir);
+			File.WriteAllText(Path.Combine(LangDir, "German.txt"), "[Control Center]\r\nString=Kontrollzentrum\r\n");
+			Environment.SetEnvironmentVariable("COREDLL_LOG", CoreDllLog);
+			GlobalFunc.SettingsFile = Path.Combine(Root, "Startup.ini");
+			LangFuncs.CreateLanguage(LangDir, ControlCenter.ExtTerms, 1);
+			LangFuncs.SetLanguage(0);
+		}
+
+		public static void Init() { }
+
+		public static string Log()
+		{
+			return File.Exists(CoreDllLog) ? File.ReadAllText(CoreDllLog) : "";
+		}
+
+		/// <summary>
+		/// Once a dialog of type T shows, runs act on it. act closes it.
+		/// </summary>
+		public static void OnDialog<T>(Action<T> act) where T : Form
+		{
+			Timer timer = new Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate
+			{
+				foreach (Form form in Application.OpenForms)
+				{
+					if (form is T && form.Visible)
+					{
+						timer.Stop();
+						act((T)form);
+						return;
+					}
+				}
+			};
+			timer.Start();
+		}
+
+		public static T Get<T>(Control parent, string name) where T : Control
+		{
+			return (T)parent.Controls[name];
+		}
+
+		public static void Press(Control button)
+		{
+			MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0);
+			typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, new object[] { e });
+			typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, new object[] { e });
+		}
+	}
+}
