@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -41,11 +42,14 @@ namespace Startup
 			{"Load form removeable disk", "Load from removable disk", ""},
 			{"Load from ethernet", "Load from ethernet", ""},
 			{"MaskWrong", "The subnet mask is not valid!", ""},
+			{"No project found", "No project found on the disk", ""},
+			{"No removable disk", "No removable disk", ""},
 			{"Menu_Download", "Download", ""},
 			{"Menu_Upload", "Upload", ""},
 			{"Paste", "Paste", ""},
 			{"Poweron action", "Poweron action", ""},
 			{"Project", "Project", ""},
+			{"Run", "Run", ""},
 			{"Save", "Save", ""},
 			{"Save project to removable disk", "Do you want to save the project to the removable disk?", ""},
 			{"Serial Port", "Serial Port", ""},
@@ -57,12 +61,16 @@ namespace Startup
 		private CenterLabel Title;
 		private FlowLayoutPanel Tiles;
 		public ListBox LangBox;
+		public string RemoveableDisk = "\\Hard Disk";
 
 		[STAThread]
 		static void Main()
 		{
 			LangFuncs.CreateLanguage(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Language"), ExtTerms, 1);
 			LangFuncs.SetLanguage(GlobalFunc.ReadSetting("Language", "Index", 0));
+			// Poweron action 1 starts the project, where there is one, instead of the Control Center.
+			if (Read("Poweron", 0) == 1 && RunProject())
+				return;
 			Application.Run(new ControlCenter());
 		}
 
@@ -84,7 +92,7 @@ namespace Startup
 			ClientSize = new Size(640, 400);
 			MouseDown += new MouseEventHandler(ControlCenter_MouseDown);
 
-			string[] tiles = { "Project", "Connection", "Clock", "Serial Port", "DO Reverse" };
+			string[] tiles = { "Project", "Connection", "Clock", "Serial Port", "DO Reverse", "Run" };
 			foreach (string key in tiles)
 				AddTile(key);
 			for (int i = 0; i < GlobalFunc.TCPNameList.Length; i++)
@@ -159,6 +167,13 @@ namespace Startup
 						Store("Download", project.vDownload.SelectedIndex);
 						Store("Upload", project.vUpload.SelectedIndex);
 					}
+					if (project.Function == 1)
+						LoadProject();
+					else if (project.Function == 2)
+						SaveProject();
+					else if (project.Function == 3)
+						using (ProjectUpload upload = new ProjectUpload("\\"))
+							upload.ClearProject();
 					break;
 				case "Connection":
 					Connection connection = new Connection(Read("Connection", 0));
@@ -187,6 +202,9 @@ namespace Startup
 						Store("DO3", reverse.comboBox3.SelectedIndex);
 					}
 					break;
+				case "Run":
+					RunProject();
+					break;
 				default:
 					EthernetForm ethernet = new EthernetForm();
 					ethernet.AdapterNo = int.Parse(key.Substring(2)) - 1;
@@ -195,6 +213,56 @@ namespace Startup
 					break;
 			}
 			GlobalFunc.Settings.UpdateFile();
+		}
+
+		/// <summary>
+		/// Loads the project over the stored connection; "Load and Run" then starts it.
+		/// </summary>
+		private void LoadProject()
+		{
+			Directory.CreateDirectory(GlobalFunc.RunPath);
+			using (ProjectUpload upload = new ProjectUpload("\\"))
+			{
+				upload.ConnectIdx = Read("Connection", 0);
+				upload.RemoveableDisk = RemoveableDisk;
+				GlobalFunc.UploadDlg = upload;
+				DialogResult result = upload.ShowDialog(this);
+				GlobalFunc.UploadDlg = null;
+				if (result == DialogResult.OK && Read("LoadAction", 0) == 1)
+					RunProject();
+			}
+		}
+
+		/// <summary>
+		/// Copies the project's files to the removable disk's Panel folder, replacing what is there.
+		/// </summary>
+		private void SaveProject()
+		{
+			if (!Directory.Exists(RemoveableDisk))
+			{
+				MessageBox.Show(LangFuncs.GetString("No removable disk"), LangFuncs.GetString("System"));
+				return;
+			}
+			string dest = RemoveableDisk + "\\Panel";
+			GlobalFunc.DeleteInsideFolder(dest);
+			Directory.CreateDirectory(dest);
+			foreach (string file in Directory.GetFiles(GlobalFunc.RunPath))
+				File.Copy(file, dest + "\\" + Path.GetFileName(file), true);
+		}
+
+		/// <summary>
+		/// Starts the project, RunPath\Panel.exe, if there is one.
+		/// </summary>
+		public static bool RunProject()
+		{
+			string exe = Path.GetFullPath(GlobalFunc.RunPath + "\\Panel.exe");
+			if (!File.Exists(exe))
+				return false;
+			ProcessStartInfo info = new ProcessStartInfo(exe);
+			info.UseShellExecute = false;
+			info.WorkingDirectory = Path.GetDirectoryName(exe);
+			Process.Start(info);
+			return true;
 		}
 	}
 }

@@ -28,7 +28,7 @@ namespace Startup
 		[DllImport("coredll.dll", SetLastError=true)]
 		public static extern int RegFlushKey(uint hKey);		
 
-		[DllImport("coredll.dll", EntryPoint="CreateFileW")]
+		[DllImport("coredll.dll", EntryPoint="CreateFileW", CharSet=CharSet.Unicode)]
 		public static extern IntPtr CreateFile(string lpFileName, 
 			uint dwDesiredAccess, uint dwShareMode,IntPtr lpSecurityAttributes,
 			uint dwCreationDisposition,uint dwFlagsAndAttributes,IntPtr hTemplateFile);

@@ -174,7 +174,8 @@ namespace Startup
 
         /// <summary>
         /// Polls once per second. The timer is stopped first so a slow tick cannot overlap. After
-        /// the disk appears it stays off, so the list is built once.
+        /// the disk appears it stays off, so the list is built once and the project is loaded. A
+        /// disk without the project says so and offers Cancel.
         /// </summary>
         private void timer1_Tick(object sender, EventArgs e)
         {
@@ -183,6 +184,12 @@ namespace Startup
             {
                 GetStorageCardNames();
                 DiskControl(true);
+                if (!LoadFromRemoveableDisk())
+                {
+                    DiskControl(false);
+                    txtDisplay.Text = LangFuncs.GetString("No project found");
+                    button1.Visible = true;
+                }
             }
             else timer1.Enabled = true;
         }
@@ -190,7 +197,7 @@ namespace Startup
         public void ClearProject()
         {
             // The Panel folders are emptied but kept. The DataStore folders are deleted entirely.
-            GlobalFunc.DeleteInsideFolder("\\ResidentFlash\\Panel");
+            GlobalFunc.DeleteInsideFolder(GlobalFunc.RunPath);
             GlobalFunc.DeleteInsideFolder("\\Storage Card\\Panel");
             GlobalFunc.DeleteFolder("\\ResidentFlash\\DataStore");
             GlobalFunc.DeleteFolder("\\Storage Card\\DataStore");
@@ -294,7 +301,8 @@ namespace Startup
 
         /// <summary>
         /// Adds the disk root and each direct subfolder that holds Panel\Panel.exe. The typed text
-        /// is saved and restored because Items.Clear resets it.
+        /// is saved and restored because Items.Clear resets it; a list that drops it selects its
+        /// first entry.
         /// </summary>
         public void GetStorageCardNames()
         {
@@ -312,6 +320,8 @@ namespace Startup
                     pathBox.Items.Add("\\" + dir.Name + "\\");
             }
             pathBox.Text = temp;
+            if (pathBox.SelectedIndex < 0 && pathBox.Items.Count > 0)
+                pathBox.SelectedIndex = 0;
         }
 
         private void ProjectUpload_MouseDown(object sender, MouseEventArgs e)

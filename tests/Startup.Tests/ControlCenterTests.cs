@@ -130,6 +130,7 @@ namespace Startup.Tests
 			Assert.Equal(0, Registry.GetValue(key, "EnableDHCP", -1));
 			Assert.Equal("10.1.2.3", Registry.GetValue(key, "IpAddress", ""));
 			Assert.Equal("255.255.0.0", Registry.GetValue(key, "Subnetmask", ""));
+			Assert.Contains("CreateFileW NDS0:", TestEnv.Log());
 			Assert.Contains("DeviceIoControl 0x17002e TESTNIC1", TestEnv.Log());
 		}
 

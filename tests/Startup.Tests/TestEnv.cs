@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.IO.Compression;
 using System.Reflection;
 using System.Windows.Forms;
 using Startup;
@@ -36,9 +37,9 @@ namespace Startup.Tests
 		}
 
 		/// <summary>
-		/// Once a dialog of type T shows, runs act on it. act closes it.
+		/// Once a dialog of type T shows (and is ready), runs act on it. act closes it.
 		/// </summary>
-		public static void OnDialog<T>(Action<T> act) where T : Form
+		public static void OnDialog<T>(Action<T> act, Func<T, bool> ready = null) where T : Form
 		{
 			Timer timer = new Timer();
 			timer.Interval = 50;
@@ -46,7 +47,7 @@ namespace Startup.Tests
 			{
 				foreach (Form form in Application.OpenForms)
 				{
-					if (form is T && form.Visible)
+					if (form is T && form.Visible && (ready == null || ready((T)form)))
 					{
 						timer.Stop();
 						act((T)form);
@@ -55,6 +56,40 @@ namespace Startup.Tests
 				}
 			};
 			timer.Start();
+		}
+
+		/// <summary>
+		/// A new folder under Root.
+		/// </summary>
+		public static string NewDir(string name)
+		{
+			string dir = Path.Combine(Root, name + "-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			return dir;
+		}
+
+		/// <summary>
+		/// A stand-in for the user's project: a script that writes its marker file when started.
+		/// </summary>
+		public static void WriteProject(string exe, string marker)
+		{
+			File.WriteAllText(exe, "#!/bin/sh\necho ran > '" + marker + "'\n");
+			System.Diagnostics.Process.Start("chmod", "+x '" + exe + "'").WaitForExit();
+		}
+
+		public static void WritePak(string pak, params string[] entries)
+		{
+			using (ZipArchive zip = ZipFile.Open(pak, ZipArchiveMode.Create))
+				foreach (string entry in entries)
+					using (StreamWriter writer = new StreamWriter(zip.CreateEntry(entry).Open()))
+						writer.Write(entry);
+		}
+
+		public static bool WaitFor(string file)
+		{
+			for (int i = 0; i < 100 && !File.Exists(file); i++)
+				System.Threading.Thread.Sleep(50);
+			return File.Exists(file);
 		}
 
 		public static T Get<T>(Control parent, string name) where T : Control
