@@ -71,7 +71,11 @@ namespace Startup
 			// Poweron action 1 starts the project, where there is one, instead of the Control Center.
 			if (Read("Poweron", 0) == 1 && RunProject())
 				return;
-			Application.Run(new ControlCenter());
+			using (Transfer transfer = new Transfer())
+			{
+				transfer.Start(GlobalFunc.ReadSetting("Transfer", "Port", 5100));
+				Application.Run(new ControlCenter());
+			}
 		}
 
 		public ControlCenter()

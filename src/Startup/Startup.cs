@@ -205,12 +205,20 @@ namespace Startup
 
         public bool LoadFromRemoveableDisk()
         {
-            string source, dest;
-            string[] files;
             // Entries from GetStorageCardNames are "\" or "\name\", so with the default disk
             // "\Hard Disk" and "\USB\" this gives "\Hard Disk\USB\Panel". Anything else in
             // pathBox.Text breaks the path.
-            string SourceDir = RemoveableDisk + pathBox.Text + "Panel";
+            return LoadProject(RemoveableDisk + pathBox.Text + "Panel");
+        }
+
+        /// <summary>
+        /// Loads the project whose files are in SourceDir, from the disk or from the ethernet
+        /// download.
+        /// </summary>
+        public bool LoadProject(string SourceDir)
+        {
+            string source, dest;
+            string[] files;
 
             // If the folder is missing, nothing is cleared and false is returned.
             if (Directory.Exists(SourceDir))

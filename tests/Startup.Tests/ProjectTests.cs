@@ -20,12 +20,6 @@ namespace Startup.Tests
 			File.WriteAllText(Path.Combine(Run, "old.txt"), "old");
 		}
 
-		private void OpenProject(ControlCenter cc, int function)
-		{
-			TestEnv.OnDialog<Project>(dlg => { dlg.Function = function; dlg.Close(); });
-			cc.Open("Project");
-		}
-
 		[Fact]
 		public void LoadFromDiskReplacesTheProjectUnpacksRegistersAndRuns()
 		{
@@ -41,7 +35,7 @@ namespace Startup.Tests
 			{
 				cc.RemoveableDisk = Disk;
 				TestEnv.OnDialog<ProjectUpload>(dlg => dlg.FormClosed += delegate { result = dlg.DialogResult; });
-				OpenProject(cc, 1);
+				TestEnv.OpenProject(cc, 1);
 			}
 
 			Assert.Equal(DialogResult.OK, result);
@@ -70,7 +64,7 @@ namespace Startup.Tests
 					shown = dlg.txtDisplay.Text;
 					TestEnv.Get<Button>(dlg, "button1").PerformClick();
 				}, dlg => TestEnv.Get<Button>(dlg, "button1").Visible);
-				OpenProject(cc, 1);
+				TestEnv.OpenProject(cc, 1);
 			}
 			Assert.Equal("No project found on the disk", shown);
 			Assert.True(File.Exists(Path.Combine(Run, "old.txt")));
@@ -84,9 +78,9 @@ namespace Startup.Tests
 			using (ControlCenter cc = new ControlCenter())
 			{
 				cc.RemoveableDisk = Disk;
-				OpenProject(cc, 2);
+				TestEnv.OpenProject(cc, 2);
 				Assert.Equal(new[] { "old.txt" }, Directory.GetFiles(panel).Select(Path.GetFileName));
-				OpenProject(cc, 3);
+				TestEnv.OpenProject(cc, 3);
 			}
 			Assert.True(Directory.Exists(Run));
 			Assert.Empty(Directory.GetFileSystemEntries(Run));

@@ -1,4 +1,5 @@
 using System;
+using System.CodeDom.Compiler;
 using System.IO;
 using System.IO.Compression;
 using System.Reflection;
@@ -69,12 +70,17 @@ namespace Startup.Tests
 		}
 
 		/// <summary>
-		/// A stand-in for the user's project: a script that writes its marker file when started.
+		/// A stand-in for the user's project: a small program that writes its marker file when it
+		/// runs.
 		/// </summary>
 		public static void WriteProject(string exe, string marker)
 		{
-			File.WriteAllText(exe, "#!/bin/sh\necho ran > '" + marker + "'\n");
-			System.Diagnostics.Process.Start("chmod", "+x '" + exe + "'").WaitForExit();
+			CompilerParameters options = new CompilerParameters();
+			options.GenerateExecutable = true;
+			options.OutputAssembly = exe;
+			CompilerResults results = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(options,
+				"class Panel { static void Main() { System.IO.File.WriteAllText(@\"" + marker + "\", \"ran\"); } }");
+			Assert.Empty(results.Errors);
 		}
 
 		public static void WritePak(string pak, params string[] entries)
@@ -90,6 +96,15 @@ namespace Startup.Tests
 			for (int i = 0; i < 100 && !File.Exists(file); i++)
 				System.Threading.Thread.Sleep(50);
 			return File.Exists(file);
+		}
+
+		/// <summary>
+		/// Closes the Project dialog as its Load (1), Save (2) or Clear (3) button does.
+		/// </summary>
+		public static void OpenProject(ControlCenter cc, int function)
+		{
+			OnDialog<Project>(dlg => { dlg.Function = function; dlg.Close(); });
+			cc.Open("Project");
 		}
 
 		public static T Get<T>(Control parent, string name) where T : Control
