@@ -160,7 +160,7 @@ namespace WpfTemplate
 				pointcollection.Add(new Point(500, -80));
 			}
 
-			if (PublicFunction.isJaltelin())
+			if (PublicFunction.isKutuibao())
 				pointcollection.Add(new Point(539, 25));
 			else
 				pointcollection.Add(new Point(450, 25));

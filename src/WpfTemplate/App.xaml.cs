@@ -4,7 +4,6 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using System.IO;
 using System.Windows.Controls;
-using RWXCOMLIB;
 
 namespace WpfTemplate
 {

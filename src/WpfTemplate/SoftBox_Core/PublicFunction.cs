@@ -8,7 +8,6 @@ using System.Windows;
 using System.Windows.Controls;
 using quaravel.IntegratedMarketing.Core.Service;
 using System.Xml.Serialization;
-using WpfTemplate.Controls;
 using Microsoft.VisualBasic;
 using Newtonsoft.Json;
 using System.Net.NetworkInformation;

@@ -2,8 +2,6 @@ using RWXComLibrary;
 using RWXComLibrary.APISdk;
 using RWXComLibrary.APISdk.Model;
 using RWXComLibrary.APISdk.Model.UCenterOutput;
-using RWXComLibrary.APISdk.Model.UCenterInput;
-using RWXComLibrary.APISdk.RequestUtil.PCUrl;
 using RWXComLibrary.APISdk.ServiceAPI;
 using System;
 using System.Collections.Generic;
