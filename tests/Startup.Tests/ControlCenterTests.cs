@@ -108,7 +108,9 @@ namespace Startup.Tests
 		[Fact]
 		public void EthernetOkWritesTheAdapterAndRebindsIt()
 		{
-			Registry.SetValue(@"HKEY_LOCAL_MACHINE\Comm\Tcpip\Linkage", "Bind", new[] { "TESTNIC1" }, RegistryValueKind.MultiString);
+			string linkage = @"HKEY_LOCAL_MACHINE\Comm\Tcpip\Linkage";
+			object bind = Registry.GetValue(linkage, "Bind", new string[0]);
+			Registry.SetValue(linkage, "Bind", new[] { "TESTNIC1" }, RegistryValueKind.MultiString);
 			string key = @"HKEY_LOCAL_MACHINE\Comm\TESTNIC1\Parms\TcpIp";
 			using (ControlCenter cc = new ControlCenter())
 			{
@@ -127,6 +129,7 @@ namespace Startup.Tests
 				});
 				cc.Open("IP1");
 			}
+			Registry.SetValue(linkage, "Bind", bind, RegistryValueKind.MultiString);
 			Assert.Equal(0, Registry.GetValue(key, "EnableDHCP", -1));
 			Assert.Equal("10.1.2.3", Registry.GetValue(key, "IpAddress", ""));
 			Assert.Equal("255.255.0.0", Registry.GetValue(key, "Subnetmask", ""));
