@@ -38,12 +38,23 @@ namespace Startup.Tests
 		}
 
 		/// <summary>
-		/// Once a dialog of type T shows (and is ready), runs act on it. act closes it.
+		/// Once a dialog of type T shows (and is ready), runs act on it. act closes it; a dialog
+		/// still open after 20 s is closed, so a broken job fails its test instead of hanging.
 		/// </summary>
 		public static void OnDialog<T>(Action<T> act, Func<T, bool> ready = null) where T : Form
 		{
 			Timer timer = new Timer();
 			timer.Interval = 50;
+			Timer deadline = new Timer();
+			deadline.Interval = 20000;
+			deadline.Tick += delegate
+			{
+				deadline.Stop();
+				timer.Stop();
+				foreach (Form form in new System.Collections.ArrayList(Application.OpenForms))
+					if (form is T)
+						form.Close();
+			};
 			timer.Tick += delegate
 			{
 				foreach (Form form in Application.OpenForms)
@@ -51,12 +62,14 @@ namespace Startup.Tests
 					if (form is T && form.Visible && (ready == null || ready((T)form)))
 					{
 						timer.Stop();
+						form.FormClosed += delegate { deadline.Stop(); };
 						act((T)form);
 						return;
 					}
 				}
 			};
 			timer.Start();
+			deadline.Start();
 		}
 
 		/// <summary>
