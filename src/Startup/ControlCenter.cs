@@ -144,7 +144,7 @@ namespace Startup
 			GlobalFunc.HMIBeep((int)Flag.Touch);
 		}
 
-		private static int Read(string key, int defVal)
+		internal static int Read(string key, int defVal)
 		{
 			return GlobalFunc.ReadSetting("ControlCenter", key, defVal);
 		}

@@ -73,18 +73,13 @@ namespace Startup
 			}
 		}
 
-		private static int Setting(string key)
-		{
-			return GlobalFunc.ReadSetting("ControlCenter", key, 0);
-		}
-
 		private void Serve(BinaryReader reader, BinaryWriter writer)
 		{
 			string command = reader.ReadString();
 			ProjectUpload dlg = GlobalFunc.UploadDlg;
 			if (command == "download")
 			{
-				if (Setting("Download") != 0)
+				if (ControlCenter.Read("Download", 0) != 0)
 					writer.Write("Download refused: Download is disabled on the panel");
 				else if (dlg == null || !dlg.Loading)
 					writer.Write("Download refused: the panel is not waiting for a load from ethernet");
@@ -96,7 +91,7 @@ namespace Startup
 			}
 			else if (command == "upload")
 			{
-				if (Setting("Upload") != 0)
+				if (ControlCenter.Read("Upload", 0) != 0)
 					writer.Write("Upload refused: Upload is disabled on the panel");
 				else
 				{
