@@ -42,7 +42,7 @@ namespace Startup
 			{"Load form removeable disk", "Load from removable disk", ""},
 			{"Load from ethernet", "Load from ethernet", ""},
 			{"MaskWrong", "The subnet mask is not valid!", ""},
-			{"No project found", "No project found on the disk", ""},
+			{"No project found", "No project found", ""},
 			{"No removable disk", "No removable disk", ""},
 			{"Menu_Download", "Download", ""},
 			{"Menu_Upload", "Upload", ""},
@@ -159,61 +159,71 @@ namespace Startup
 		/// </summary>
 		public void Open(string key)
 		{
+			int function;
 			switch (key)
 			{
 				case "Project":
-					Project project = new Project(Read("Poweron", 0), 0, Read("LoadAction", 0), Read("Download", 0), Read("Upload", 0));
-					project.SetLanguage();
-					if (project.ShowDialog(this) == DialogResult.OK)
+					using (Project project = new Project(Read("Poweron", 0), 0, Read("LoadAction", 0), Read("Download", 0), Read("Upload", 0)))
 					{
-						Store("Poweron", project.comboBox2.SelectedIndex);
-						Store("LoadAction", project.comboBox4.SelectedIndex);
-						Store("Download", project.vDownload.SelectedIndex);
-						Store("Upload", project.vUpload.SelectedIndex);
+						project.SetLanguage();
+						if (project.ShowDialog(this) == DialogResult.OK)
+						{
+							Store("Poweron", project.comboBox2.SelectedIndex);
+							Store("LoadAction", project.comboBox4.SelectedIndex);
+							Store("Download", project.vDownload.SelectedIndex);
+							Store("Upload", project.vUpload.SelectedIndex);
+						}
+						function = project.Function;
 					}
-					if (project.Function == 1)
+					if (function == 1)
 						LoadProject();
-					else if (project.Function == 2)
+					else if (function == 2)
 						SaveProject();
-					else if (project.Function == 3)
+					else if (function == 3)
 						using (ProjectUpload upload = new ProjectUpload("\\"))
 							upload.ClearProject();
 					break;
 				case "Connection":
-					Connection connection = new Connection(Read("Connection", 0));
-					if (connection.ShowDialog(this) == DialogResult.OK)
-						Store("Connection", connection.connectBox.SelectedIndex);
+					using (Connection connection = new Connection(Read("Connection", 0)))
+						if (connection.ShowDialog(this) == DialogResult.OK)
+							Store("Connection", connection.connectBox.SelectedIndex);
 					break;
 				case "Clock":
-					ClockForm clock = new ClockForm();
-					clock.SetLanguage();
-					clock.ShowDialog(this);
+					using (ClockForm clock = new ClockForm())
+					{
+						clock.SetLanguage();
+						clock.ShowDialog(this);
+					}
 					break;
 				case "Serial Port":
-					SerialPortDlg serial = new SerialPortDlg();
-					if (serial.ShowDialog(this) == DialogResult.OK)
-						serial.SetCOMPort();
+					using (SerialPortDlg serial = new SerialPortDlg())
+						if (serial.ShowDialog(this) == DialogResult.OK)
+							serial.SetCOMPort();
 					break;
 				case "DO Reverse":
-					DoReverse reverse = new DoReverse();
-					reverse.comboBox1.SelectedIndex = Read("DO1", 0);
-					reverse.comboBox2.SelectedIndex = Read("DO2", 0);
-					reverse.comboBox3.SelectedIndex = Read("DO3", 0);
-					if (reverse.ShowDialog(this) == DialogResult.OK)
+					using (DoReverse reverse = new DoReverse())
 					{
-						Store("DO1", reverse.comboBox1.SelectedIndex);
-						Store("DO2", reverse.comboBox2.SelectedIndex);
-						Store("DO3", reverse.comboBox3.SelectedIndex);
+						reverse.comboBox1.SelectedIndex = Read("DO1", 0);
+						reverse.comboBox2.SelectedIndex = Read("DO2", 0);
+						reverse.comboBox3.SelectedIndex = Read("DO3", 0);
+						if (reverse.ShowDialog(this) == DialogResult.OK)
+						{
+							Store("DO1", reverse.comboBox1.SelectedIndex);
+							Store("DO2", reverse.comboBox2.SelectedIndex);
+							Store("DO3", reverse.comboBox3.SelectedIndex);
+						}
 					}
 					break;
 				case "Run":
 					RunProject();
 					break;
 				default:
-					EthernetForm ethernet = new EthernetForm();
-					ethernet.AdapterNo = int.Parse(key.Substring(2)) - 1;
-					ethernet.SetLanguage();
-					ethernet.ShowDialog(this);
+					using (EthernetForm ethernet = new EthernetForm())
+					{
+						ethernet.AdapterNo = int.Parse(key.Substring(2)) - 1;
+						ethernet.SetLanguage();
+						ethernet.ShowDialog(this);
+					}
 					break;
 			}
 			GlobalFunc.Settings.UpdateFile();

@@ -260,6 +260,7 @@ namespace Startup
 		{
 			if( disposing )
 			{
+				Keypad.Dispose();
 				if(components != null)
 				{
 					components.Dispose();

@@ -60,6 +60,19 @@ namespace Startup.Tests
 		}
 
 		[Fact]
+		public void EachTileDisposesItsDialogOnceClosed()
+		{
+			using (ControlCenter cc = new ControlCenter())
+				foreach (string key in new[] { "Project", "Connection", "Clock", "Serial Port", "DO Reverse" })
+				{
+					Form shown = null;
+					TestEnv.OnDialog<Form>(dlg => { shown = dlg; dlg.Close(); });
+					cc.Open(key);
+					Assert.True(shown.IsDisposed, key);
+				}
+		}
+
+		[Fact]
 		public void ClockOkSetsTheClockAndTheFormats()
 		{
 			using (ControlCenter cc = new ControlCenter())
@@ -114,13 +127,16 @@ namespace Startup.Tests
 			string key = @"HKEY_LOCAL_MACHINE\Comm\TESTNIC1\Parms\TcpIp";
 			using (ControlCenter cc = new ControlCenter())
 			{
+				Form keypad = null, ethernet = null;
 				TestEnv.OnDialog<SetTextDlg>(dlg =>
 				{
+					keypad = dlg;
 					dlg.Result = "10.1.2.3";
 					dlg.DialogResult = DialogResult.OK;
 				});
 				TestEnv.OnDialog<EthernetForm>(dlg =>
 				{
+					ethernet = dlg;
 					dlg.vType.SelectedIndex = 0;
 					TestEnv.Press(TestEnv.Get<TextBox>(dlg, "vAddress"));
 					TestEnv.Get<TextBox>(dlg, "vMask").Text = "255.255.0.0";
@@ -128,6 +144,7 @@ namespace Startup.Tests
 					TestEnv.Get<Button>(dlg, "OK").PerformClick();
 				});
 				cc.Open("IP1");
+				Assert.True(keypad.IsDisposed && ethernet.IsDisposed);
 			}
 			Registry.SetValue(linkage, "Bind", bind, RegistryValueKind.MultiString);
 			Assert.Equal(0, Registry.GetValue(key, "EnableDHCP", -1));

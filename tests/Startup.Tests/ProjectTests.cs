@@ -66,7 +66,7 @@ namespace Startup.Tests
 				}, dlg => TestEnv.Get<Button>(dlg, "button1").Visible);
 				TestEnv.OpenProject(cc, 1);
 			}
-			Assert.Equal("No project found on the disk", shown);
+			Assert.Equal("No project found", shown);
 			Assert.True(File.Exists(Path.Combine(Run, "old.txt")));
 		}
 
