@@ -1,5 +1,5 @@
 // Compile-only stand-in for the MSHTML interop types that AnimationWindow.GetWebImage names
-// (the Windows build uses the real Microsoft.mshtml interop assembly instead).
+// (WpfTemplate.csproj always references this stand-in, as assembly Microsoft.mshtml).
 namespace mshtml
 {
     public interface HTMLDocument
