@@ -53,9 +53,11 @@ namespace MyLib
 			ImgAttributes.SetColorKey(transparencyColor, transparencyColor);
 			Rectangle rDestination = new Rectangle(0, 0, bmp.Width, bmp.Height);
 			Rectangle rSource = new Rectangle(0, 0, this.ClientRectangle.Width, this.ClientRectangle.Height);
-			// Drawn at natural size and centred with integer division. A 32x32 bitmap in a 48x40
-			// client lands at (8, 4). A larger bitmap gets negative offsets and is clipped.
-			e.Graphics.DrawImage(bmp, (this.ClientRectangle.Width-bmp.Width)/2, (this.ClientRectangle.Height-bmp.Height)/2);
+			// Drawn at natural size and centred with integer division, the key colour left out. A
+			// 32x32 bitmap in a 48x40 client lands at (8, 4). A larger bitmap gets negative offsets
+			// and is clipped.
+			e.Graphics.DrawImage(bmp, new Rectangle((this.ClientRectangle.Width-bmp.Width)/2, (this.ClientRectangle.Height-bmp.Height)/2, bmp.Width, bmp.Height),
+				0, 0, bmp.Width, bmp.Height, GraphicsUnit.Pixel, ImgAttributes);
 
 			Font myFont = new Font("Tatoma", 12, FontStyle.Regular);
 			StringFormat strFormat = new StringFormat();
@@ -66,6 +68,10 @@ namespace MyLib
 			SolidBrush solidBrush = new SolidBrush(Color.Black);
 			// The caption is the resource name, drawn on one line centred over the bitmap.
 			e.Graphics.DrawString(m_CeBmpFile, myFont, solidBrush, this.ClientRectangle, strFormat);
+			solidBrush.Dispose();
+			strFormat.Dispose();
+			myFont.Dispose();
+			ImgAttributes.Dispose();
 		}
 
 		public String BitmapFile
@@ -81,15 +87,19 @@ namespace MyLib
 				return m_CeBmpFile;
 			}
 			// Only a changed name reloads. "Logo" loads the embedded resource
-			// "Startup.Resources.Logo.bmp". If no such resource exists, the previous bitmap stays
-			// while the caption shows the new name.
+			// "Startup.Resources.Logo.bmp" in place of the previous bitmap, which is disposed. If no
+			// such resource exists, the previous bitmap stays while the caption shows the new name.
 			set {
 				if(m_CeBmpFile != value)
 				{
 					m_CeBmpFile = value;
 					System.IO.Stream MyStream = asm.GetManifestResourceStream("Startup.Resources." + value + ".bmp");
 					if(MyStream != null)
+					{
+						if(MyBitmap != null)
+							MyBitmap.Dispose();
 						MyBitmap = new Bitmap(MyStream);
+					}
 					this.Invalidate();
 				}
 			}

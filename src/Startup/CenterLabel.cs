@@ -18,7 +18,8 @@ namespace Startup {
 		/// Paints background and text itself, centring the measured string both ways.
 		/// </summary>
 		protected override void OnPaint(System.Windows.Forms.PaintEventArgs pe) {
-			pe.Graphics.FillRectangle(new SolidBrush(BackColor), ClientRectangle);
+			using (SolidBrush back = new SolidBrush(BackColor))
+				pe.Graphics.FillRectangle(back, ClientRectangle);
 			SizeF size;
 			float x, y;
 			size = pe.Graphics.MeasureString(this.Text, this.Font);
@@ -26,7 +27,8 @@ namespace Startup {
 			// client gets a negative offset and is clipped on both sides.
 			y = this.ClientRectangle.Top + (this.ClientRectangle.Height - size.Height)/2;
 			x = this.ClientRectangle.Left + (this.ClientRectangle.Width - size.Width)/2;
-			pe.Graphics.DrawString(Text, Font, new SolidBrush(ForeColor), x, y);
+			using (SolidBrush fore = new SolidBrush(ForeColor))
+				pe.Graphics.DrawString(Text, Font, fore, x, y);
 		}
 		protected override void Dispose( bool disposing ) {
 			if( disposing ) {

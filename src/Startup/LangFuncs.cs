@@ -65,33 +65,38 @@ namespace Startup
 		}
 
 		/// <summary>
-		/// Each non-empty key replaces the first remaining "__", in order. An empty key is skipped,
-		/// so the next key fills that marker. "Copy __ to __" with "A", "B" gives "Copy A to B".
-		/// Remove(index, 2) assumes s_Key is two characters long.
+		/// Each non-empty key replaces the first "__" after the keys already inserted, in order, so a
+		/// key's own "__" stays. An empty key is skipped, so the next key fills that marker.
+		/// "Copy __ to __" with "A", "B" gives "Copy A to B". Remove(index, 2) assumes s_Key is two
+		/// characters long.
 		/// </summary>
 		public static String GetString(String strTerm, String Key1, String Key2, String Key3)
 		{
 			string str = GetString(strTerm);
 			int index = 0;
+			int next = 0;
 			if (Key1 != ""){
-				index = str.IndexOf(s_Key);
+				index = str.IndexOf(s_Key, next);
 				if (index >= 0){
 					str = str.Remove(index, 2);
 					str = str.Insert(index, Key1);
+					next = index + Key1.Length;
 				}
 			}
 			if (Key2 != ""){
-				index = str.IndexOf(s_Key);
+				index = str.IndexOf(s_Key, next);
 				if (index >= 0){
 					str = str.Remove(index, 2);
 					str = str.Insert(index, Key2);
+					next = index + Key2.Length;
 				}
 			}		
 			if (Key3 != ""){
-				index = str.IndexOf(s_Key);
+				index = str.IndexOf(s_Key, next);
 				if (index >= 0){
 					str = str.Remove(index, 2);
 					str = str.Insert(index, Key3);
+					next = index + Key3.Length;
 				}
 			}
 			return str;

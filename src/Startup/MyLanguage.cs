@@ -922,6 +922,7 @@ namespace Startup
 			IniFile ini = new IniFile(file);
 			ini.WriteText(strRead);
 			ini.UpdateFile();
+			ini.CloseFile();
 		}
 	}
 }

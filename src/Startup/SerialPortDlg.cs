@@ -287,9 +287,10 @@ namespace Startup
 
 		private void OkBtn_Click(object sender, System.EventArgs e)
 		{
-			// Int32.Parse throws on empty or non-numeric text. A value equal to the maximum
-			// (51200) is accepted; only larger values are rejected.
-			if (Int32.Parse(PortBufferBox.Text) > this.MAX_SERIAL_BUFFER)
+			// Empty or non-numeric text is refused like a value above the maximum. A value equal
+			// to the maximum (51200) is accepted.
+			int size;
+			if (!Int32.TryParse(PortBufferBox.Text, out size) || size > this.MAX_SERIAL_BUFFER)
 			{
 				// None keeps the dialog open so the user can correct the buffer size.
 				this.DialogResult = DialogResult.None;
@@ -308,7 +309,7 @@ namespace Startup
 			if (BaudRateBox.SelectedIndex == -1)
 				return;
 
-			// The buffer text is parsed again here, with the same exceptions as in OkBtn_Click.
+			// The buffer text is parsed again here; OkBtn_Click has checked that it is a number.
 			GlobalFunc.m_PrintCE.SetCOMPort(BaudRateBox.SelectedIndex, HandShakeBox.SelectedIndex, 
 				ParityBox.SelectedIndex, StopbitsBox.SelectedIndex, DatabitsBox.SelectedIndex, Int32.Parse(PortBufferBox.Text));
 		}

@@ -280,7 +280,9 @@ namespace Startup
             }
             else
             {
-                this.button1.Visible = ControlBox = false;
+                // Cancel stays offered while the disk is awaited.
+                this.button1.Visible = true;
+                ControlBox = false;
                 this.Title.Text = LangFuncs.GetString("Load form removeable disk");
                 this.txtDisplay.Text = LangFuncs.GetString("Waiting");
                 timer1.Enabled = true;
@@ -288,13 +290,13 @@ namespace Startup
         }
 
         /// <summary>
-        /// The path controls are hidden for either value. Only txtDisplay follows the argument.
+        /// Shows the path controls for true and hides them for false; txtDisplay takes their place.
         /// </summary>
         private void DiskControl(bool Enable)
         {
-            pathBox.Visible = false;
-            pathLabel.Visible = false;
-            LoadBt.Visible = false;
+            pathBox.Visible = Enable;
+            pathLabel.Visible = Enable;
+            LoadBt.Visible = Enable;
             txtDisplay.Visible = !Enable;
         }
 

@@ -63,10 +63,28 @@ namespace Startup.Tests
 				{
 					shown = dlg.txtDisplay.Text;
 					TestEnv.Get<Button>(dlg, "button1").PerformClick();
-				}, dlg => TestEnv.Get<Button>(dlg, "button1").Visible);
+				}, dlg => dlg.txtDisplay.Text != LangFuncs.GetString("Waiting"));
 				TestEnv.OpenProject(cc, 1);
 			}
 			Assert.Equal("No project found", shown);
+			Assert.True(File.Exists(Path.Combine(Run, "old.txt")));
+		}
+
+		[Fact]
+		public void LoadWaitingForAMissingDiskCanBeCancelled()
+		{
+			bool cancelled = false;
+			using (ControlCenter cc = new ControlCenter())
+			{
+				cc.RemoveableDisk = Path.Combine(Disk, "absent");
+				TestEnv.OnDialog<ProjectUpload>(dlg =>
+				{
+					cancelled = true;
+					TestEnv.Get<Button>(dlg, "button1").PerformClick();
+				}, dlg => TestEnv.Get<Button>(dlg, "button1").Visible);
+				TestEnv.OpenProject(cc, 1);
+			}
+			Assert.True(cancelled, "Cancel was offered while the disk was awaited");
 			Assert.True(File.Exists(Path.Combine(Run, "old.txt")));
 		}
 
