@@ -223,7 +223,7 @@ namespace SoftBox.Core.Product
 
             Boolean isUp = dlf.CheckUpdate();
 
-            this.isUpdate = isUp ? Visibility.Visible : Visibility.Hidden;
+            this.IsUpdate = isUp ? Visibility.Visible : Visibility.Hidden;
             this.ReturnCheckUpdate(sender, isUp);
             Console.WriteLine(this.softid);
         }
@@ -238,7 +238,7 @@ namespace SoftBox.Core.Product
 
             Boolean isUp = dlf.CheckUpdate();
 
-            this.isUpdate = isUp ? Visibility.Visible : Visibility.Hidden;
+            this.IsUpdate = isUp ? Visibility.Visible : Visibility.Hidden;
             Console.WriteLine(this.softid);
             return isUp;
         }
@@ -251,7 +251,8 @@ namespace SoftBox.Core.Product
             try
             {
                 string path = Path.Combine(this.SoftBasePath, this.SoftSetupPath);
-                if (Directory.Exists(path))
+                //未找到的商品没有安装路径, 不能删除整个安装根目录
+                if (this.SoftSetupPath != "" && Directory.Exists(path))
                 {
                     Directory.Delete(path, true);
                 }
@@ -282,7 +283,7 @@ namespace SoftBox.Core.Product
         /// </summary>
         public void Soft_Download(object sender)
         {
-            this.btnStat = enmBtnSta.DownLoading;
+            this.BtnStat = enmBtnSta.DownLoading;
             downLoadFile dlf = new downLoadFile(sender, this.SoftSetupPath);
             this.isJinduShow = Visibility.Visible;
             this.IsUpdate = Visibility.Hidden;
@@ -311,7 +312,7 @@ namespace SoftBox.Core.Product
         /// <param name="sender"></param>
         private void Download_Complete(object sender)
         {
-            this.btnStat = enmBtnSta.Normal;
+            this.BtnStat = enmBtnSta.Normal;
             this.CompletePrecent = 100;
             this.isJinduShow = Visibility.Hidden;
             this.DownloadComplete(sender);

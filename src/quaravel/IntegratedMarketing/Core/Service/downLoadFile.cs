@@ -37,10 +37,11 @@ namespace quaravel.IntegratedMarketing.Core.Service
             ProductName["yyqunfa"] = "yyqunfa";
 
             this.ProductsKey = ProductsKey;
-            GetUpdateUrl = new Uri(string.Format("http://update.vendor.example/CheckUpdate.php?skey={0}&isFull=True", ProductName[ProductsKey]));
-            GetCheckString = new Uri(string.Format("http://update.vendor.example/CheckUpdate.php?skey={0}", ProductName[ProductsKey]));
-            CheckRouterUrl = new Uri("http://update.vendor.example/CheckUpdate.php?skey=router");
-            GetRouterUrl = new Uri("http://update.vendor.example/CheckUpdate.php?skey=router&isFull=True");
+            //文件列表与哈希经 https 取得, 下载的文件按哈希校验
+            GetUpdateUrl = new Uri(string.Format("https://update.vendor.example/CheckUpdate.php?skey={0}&isFull=True", ProductName[ProductsKey]));
+            GetCheckString = new Uri(string.Format("https://update.vendor.example/CheckUpdate.php?skey={0}", ProductName[ProductsKey]));
+            CheckRouterUrl = new Uri("https://update.vendor.example/CheckUpdate.php?skey=router");
+            GetRouterUrl = new Uri("https://update.vendor.example/CheckUpdate.php?skey=router&isFull=True");
             VersionFilePath = Path.Combine(BasicPath, ProductsKey, "VersionConfig.cfg");
             VersionRouterPath = BasicPath + @"\" + ProductsKey + @"\save\Routers\VersionConfig.cfg";
             this.sender = sender;
@@ -53,6 +54,7 @@ namespace quaravel.IntegratedMarketing.Core.Service
         private string VersionFilePath;
         private string VersionRouterPath;
         private string baseurl;
+        private string RouterBaseurl;
         private string version;
         private string RouterVesion;
         private int FileCount;
@@ -87,6 +89,7 @@ namespace quaravel.IntegratedMarketing.Core.Service
             if (!CheckMain && !CheckRouter) return;            
             _Precent = 0;
             FileCurCount = 0;
+            FileSize = FileCurSize = 0;
             UpdateFileList UpdateList = new UpdateFileList();
             List<string> DirList = new List<string>();
             if (CheckMain)
@@ -114,6 +117,7 @@ namespace quaravel.IntegratedMarketing.Core.Service
                 if (filelist.files != null)
                 {
                     RouterVesion = filelist.version;
+                    RouterBaseurl = filelist.baseurl;
                     DirList.Add(@"save\Routers\");
                     foreach (UpdateFile item in filelist.files)
                     {
@@ -141,6 +145,7 @@ namespace quaravel.IntegratedMarketing.Core.Service
             }
             FileCount = DiffList.files.Count;
             if (!File.Exists(VersionFilePath)) { WriteVersionFile(VersionFilePath, ""); }
+            bool AllDownloaded = true;
             foreach (UpdateFile item in DiffList.files)
             {
                 FileCurCount++;
@@ -149,18 +154,23 @@ namespace quaravel.IntegratedMarketing.Core.Service
                 string desFile = Path.Combine(BasicPath, ProductsKey, item.filename);
                 //下载一次文件
                 System.Console.WriteLine(item.filename + " " + _Precent);
-                bool downloadGoon = DeownloadFile(desFile, Path.Combine(baseurl, item.hash + ".file"));
+                //路由文件取自路由自己的地址; 内容与哈希不符的文件不保留
+                string fileBaseurl = item.filename.StartsWith(@"save\Routers\") ? RouterBaseurl : baseurl;
+                bool downloadGoon = DeownloadFile(desFile, Path.Combine(fileBaseurl, item.hash + ".file"))
+                    && GetMD5HashFromFile(desFile) == item.hash;
                 if (!downloadGoon)
                 {
                     SaveLog(item.filename+"下载失败！", null);
+                    File.Delete(desFile);
+                    AllDownloaded = false;
                 }
             }
-            //下载完成后重新写入Version文件
-            if (CheckMain)
+            //全部文件下载成功后才重新写入Version文件, 否则下次检测仍提示更新
+            if (CheckMain && AllDownloaded)
             {
                 WriteVersionFile(VersionFilePath, version);
             }
-            if (CheckRouter)
+            if (CheckRouter && AllDownloaded)
             {
                 WriteVersionFile(VersionRouterPath, RouterVesion);
             }
@@ -446,6 +456,7 @@ namespace quaravel.IntegratedMarketing.Core.Service
             bool bResut = false;
             long startPosition = 0;
             FileStream fileWriter;
+            Stream st = null;
             //判断目标文件是否已经存在
             if (File.Exists(strFileName))
             {
@@ -466,7 +477,7 @@ namespace quaravel.IntegratedMarketing.Core.Service
                     Myrq.AddRange((int)startPosition);//如果不是新建下载文件的话,那么设置当前类.
                 }
 
-                Stream st = Myrq.GetResponse().GetResponseStream();
+                st = Myrq.GetResponse().GetResponseStream();
                 byte[] byteBuffer = new byte[512];
                 int nSizeTemp = 0;
                 nSizeTemp = st.Read(byteBuffer, 0, 512);
@@ -475,7 +486,7 @@ namespace quaravel.IntegratedMarketing.Core.Service
                     fileWriter.Write(byteBuffer, 0, nSizeTemp);
                     nSizeTemp = st.Read(byteBuffer, 0, 512);
                     FileCurSize += nSizeTemp;
-                    _Precent = (int)Math.Round(FileCurSize / FileSize * 100, 0);
+                    Precent = (int)Math.Round(FileCurSize / FileSize * 100, 0);
                     ShowPercent(this._Precent);
 
                 }
@@ -498,6 +509,10 @@ namespace quaravel.IntegratedMarketing.Core.Service
             finally
             {
                 fileWriter.Close();
+                if (st != null)
+                {
+                    st.Close();
+                }
             }
             return bResut;
         }
