@@ -179,11 +179,15 @@ namespace WpfTemplate
 			var objControl = (mshtml.IHTMLControlRange)WebBody.createControlRange();
 			var ControlEle = (mshtml.IHTMLControlElement)ImgeTag.DomElement;
 
-			var ClipImg = System.Windows.Forms.Clipboard.GetImage();//Begin
+			//复制剪切板原有的各种格式的内容(不只图片)
+			var ClipData = new System.Windows.Forms.DataObject();//Begin
+			var OldData = System.Windows.Forms.Clipboard.GetDataObject();
+			foreach (string format in OldData.GetFormats(false))
+				ClipData.SetData(format, OldData.GetData(format, false));
 			objControl.add(ControlEle);
 			objControl.execCommand("Copy", false, null);
 			var NewImg = System.Windows.Forms.Clipboard.GetImage();//End
-			System.Windows.Forms.Clipboard.SetImage(ClipImg);// 还原剪切板
+			System.Windows.Forms.Clipboard.SetDataObject(ClipData, true);// 还原剪切板
 
 			return NewImg;
 		}
@@ -197,6 +201,7 @@ namespace WpfTemplate
 				if ((DateTime.Now - StartTime).TotalSeconds >= 2)
 				{
 					this.Dispatcher.Invoke(new Action(Close));
+					break;
 				}
 				Thread.Sleep(100);
 			}

@@ -118,8 +118,9 @@ namespace WpfTemplate
                 }
 
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -142,10 +143,11 @@ namespace WpfTemplate
             }
             if (UserService.lstUserData != null)
             {
-                //组合框数据绑定
-                UserService.lstUserData.Reverse();
+                //组合框数据绑定(倒序的副本, 保存的顺序不变)
+                List<UserModel> lstShow = new List<UserModel>(UserService.lstUserData);
+                lstShow.Reverse();
 
-                txtUserName.ItemsSource = UserService.lstUserData;
+                txtUserName.ItemsSource = lstShow;
             }
         }
 

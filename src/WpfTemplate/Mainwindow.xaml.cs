@@ -489,6 +489,8 @@ namespace WpfTemplate
             int id = Convert.ToInt32(button.Tag);
             if (dicSoftService[id].BtnStat == enmBtnSta.DownLoading)
                 return;
+            //只订阅一次
+            dicSoftService[id].DownloadComplete -= new TComplete(dele_DownloadComplete);
             dicSoftService[id].DownloadComplete += new TComplete(dele_DownloadComplete);
             button.DataContext = dicSoftService[id];
             if (dicSoftService[id].IsSoft_Update())
@@ -626,7 +628,7 @@ namespace WpfTemplate
                 //指定把C#的HtmlPublic类 赋值给网页的JS变量 csharpobj
                 //易区分格式====网页中的JS变量 = C#中的对象 指定句柄或后台构造函数所在的类或对象
                 fwb.ObjectForScripting = htmlPublicObj;
-                fwb.Navigate(new Uri(@"http://backend.example/index.php/Soft/NewsBfb?installedsoft=" + HadSoft + "&type=new&agentid="+PublicVariablesService.Agentid)
+                fwb.Navigate(new Uri(@"https://backend.example/index.php/Soft/NewsBfb?installedsoft=" + HadSoft + "&type=new&agentid="+PublicVariablesService.Agentid)
                     + @"&tuijian=" + PublicVariablesService.getTuijianStr());
                 #endregion  官方推荐的html代码
 
@@ -644,7 +646,7 @@ namespace WpfTemplate
                 //指定把C#的HtmlPublic类 赋值给网页的JS变量 csharpobj
                 //易区分格式====网页中的JS变量 = C#中的对象 指定句柄或后台构造函数所在的类或对象
                 fwb1.ObjectForScripting = htmlPublicObj;
-                fwb1.Navigate(new Uri(@"http://backend.example/index.php/Soft/newsBfb/package/agentid/220560"));
+                fwb1.Navigate(new Uri(@"https://backend.example/index.php/Soft/newsBfb/package/agentid/220560"));
 
                 #endregion
 
@@ -662,7 +664,7 @@ namespace WpfTemplate
                 //指定把C#的HtmlPublic类 赋值给网页的JS变量 csharpobj
                 //易区分格式=== 网页中的JS变量 = C#中的对象 指定句柄或后台构造函数所在的类或对象
                 fwb2.ObjectForScripting = htmlPublicObj;
-                fwb2.Navigate(new Uri(@"http://backend.example/index.php/Soft/newsBfb/zonghe/"));
+                fwb2.Navigate(new Uri(@"https://backend.example/index.php/Soft/newsBfb/zonghe/"));
                 #endregion
 
                 #region 我的软件右侧html代码
@@ -680,7 +682,7 @@ namespace WpfTemplate
                 //指定把C#的HtmlPublic类 赋值给网页的JS变量 csharpobj
                 //易区分格式=== 网页中的JS变量 = C#中的对象 指定句柄或后台构造函数所在的类或对象
                 fwb_mysoft.ObjectForScripting = htmlPublicObj;
-                fwb_mysoft.Navigate(@"http://backend.example/index.php/soft/newsBfb/right?installedsoft=" + HadSoft);
+                fwb_mysoft.Navigate(@"https://backend.example/index.php/soft/newsBfb/right?installedsoft=" + HadSoft);
                 #endregion 我的软件右侧html代码
 
                 //启动时获取用户信息
@@ -869,7 +871,7 @@ namespace WpfTemplate
                         hs += i + ",";
                 }
                 HadSoft = hs;
-                fwb.Navigate(new Uri(@"http://backend.example/index.php/Soft/NewsBfb?installedsoft=" + HadSoft) + "&type=del&agentid=" + PublicVariablesService.Agentid
+                fwb.Navigate(new Uri(@"https://backend.example/index.php/Soft/NewsBfb?installedsoft=" + HadSoft) + "&type=del&agentid=" + PublicVariablesService.Agentid
                     + @"&tuijian=" + PublicVariablesService.getTuijianStr());
             }
             ButtonPopMenu.IsOpen = false;
@@ -1039,7 +1041,7 @@ namespace WpfTemplate
 
             dicButton.Remove(id);
             dicSoftService.Remove(id);
-            fwb.Navigate(new Uri(@"http://backend.example/index.php/Soft/NewsBfb?installedsoft=" + HadSoft) + "&type=del&agentid=" + PublicVariablesService.Agentid
+            fwb.Navigate(new Uri(@"https://backend.example/index.php/Soft/NewsBfb?installedsoft=" + HadSoft) + "&type=del&agentid=" + PublicVariablesService.Agentid
                 + @"&tuijian=" + PublicVariablesService.getTuijianStr());
         }
     }

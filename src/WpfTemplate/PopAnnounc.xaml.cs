@@ -52,6 +52,7 @@ namespace WpfTemplate
                 if ((DateTime.Now - StartTime).TotalSeconds >= 30)
                 {
                     this.Dispatcher.Invoke(new Action(this.Close));
+                    break;
                 }
                 //sleep
                 Thread.Sleep(1000 * 2);
@@ -66,10 +67,11 @@ namespace WpfTemplate
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            System.Windows.Forms.Screen _Screen = System.Windows.Forms.Screen.PrimaryScreen;
+            //工作区以与窗口相同的设备无关单位计
+            Rect WorkingArea = SystemParameters.WorkArea;
 
-            this.Top = _Screen.WorkingArea.Height - this.Height;
-            this.Left = _Screen.WorkingArea.Width - this.Width - 15;
+            this.Top = WorkingArea.Height - this.Height;
+            this.Left = WorkingArea.Width - this.Width - 15;
         }
 
         Brush AnnForeGround;

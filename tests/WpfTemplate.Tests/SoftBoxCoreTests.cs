@@ -37,10 +37,13 @@ namespace WpfTemplate.Tests
             UserService.SaveUserInfo();
 
             UserService.lstUserData = null;
-            UserService.UserName = null;
+            UserService.UserName = UserService.UserPwd = null;
             UserService.GetUserInfo();
 
             Assert.Equal("alice", UserService.UserName);
+            Assert.Equal("new", UserService.UserPwd);
+            Assert.NotEqual("new", PublicFunction.GetSetting("UserPwd"));
+            Assert.DoesNotContain("\"UserPwd\":\"new\"", File.ReadAllText(UserService.UserDataPath));
             Assert.Equal(new[] { "bob", "alice" }, UserService.lstUserData.Select(u => u.UserName));
             Assert.Equal("new", UserService.lstUserData.Last().UserPwd);
         }

@@ -27,7 +27,7 @@ namespace WpfTemplate.SoftBox_Core
         /// <param name="filePath">INI文件路径</param>
         /// <returns></returns>
         [DllImport("kernel32")]
-        private static extern long WritePrivateProfileString(string section, string key, string val, string filePath);
+        private static extern int WritePrivateProfileString(string section, string key, string val, string filePath);
         /// <summary>
         ///  读INI文件
         /// </summary>
@@ -64,7 +64,7 @@ namespace WpfTemplate.SoftBox_Core
                 AgentId = GetSetting(username);
                 if (AgentId == "")
                 {
-                    string returnStr = GetUrlText(new Uri("http://api.vendor.example/CommonAPI/getagentid.ashx?username=" + username));//网络获得字符串
+                    string returnStr = GetUrlText(new Uri("http://api.vendor.example/CommonAPI/getagentid.ashx?username=" + Uri.EscapeDataString(username)));//网络获得字符串
                     agentid agent = JsonConvert.DeserializeObject<agentid>(returnStr);//转换为对象
                     AgentId = agent.AgentID;
                     SaveSetting(username, AgentId);

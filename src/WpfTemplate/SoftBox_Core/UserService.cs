@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
 using System.Text;
 
 namespace WpfTemplate.SoftBox_Core
@@ -101,7 +102,7 @@ namespace WpfTemplate.SoftBox_Core
         public static void SaveUserInfo()
         {
             PublicFunction.SaveSetting("UserName", UserName);
-            PublicFunction.SaveSetting("UserPwd", UserPwd);
+            PublicFunction.SaveSetting("UserPwd", ProtectPwd(UserPwd));
             PublicFunction.SaveSetting("isSaveInfo", isSaveInfo);
             PublicFunction.SaveSetting("isAutoLogin", isAutoLogin);
             PublicFunction.SaveSetting("UserTheme", UserTheme);
@@ -130,7 +131,15 @@ namespace WpfTemplate.SoftBox_Core
             {
                 File.Create(UserDataPath).Close();
             }
-            string sJsonUserData = PublicFunction.SerializeObject(lstUserData);
+            //文件中的密码是加密的, 内存中的列表不变
+            string sJsonUserData = PublicFunction.SerializeObject(lstUserData.Select(u => new UserModel
+                {
+                    UserName = u.UserName,
+                    UserPwd = ProtectPwd(u.UserPwd),
+                    isAutoLogin = u.isAutoLogin,
+                    isSaveInfo = u.isSaveInfo,
+                    UserTheme = u.UserTheme
+                }).ToList());
 
             byte[] bytearr = System.Text.Encoding.UTF8.GetBytes(sJsonUserData);
 
@@ -147,7 +156,7 @@ namespace WpfTemplate.SoftBox_Core
         public static void GetUserInfo()
         {
             UserName = PublicFunction.GetSetting("UserName");
-            UserPwd = PublicFunction.GetSetting("UserPwd");
+            UserPwd = UnprotectPwd(PublicFunction.GetSetting("UserPwd"));
             isSaveInfo = PublicFunction.GetSetting("isSaveInfo");
             isAutoLogin = PublicFunction.GetSetting("isAutoLogin");
             UserTheme = PublicFunction.GetSetting("UserTheme");
@@ -161,7 +170,37 @@ namespace WpfTemplate.SoftBox_Core
                     string sJsonUserData = Encoding.UTF8.GetString(buffur);
                     lstUserData = PublicFunction.DeserializeObject<List<UserModel>>(sJsonUserData);
                 }
+                if (lstUserData != null)
+                {
+                    foreach (UserModel u in lstUserData)
+                    {
+                        u.UserPwd = UnprotectPwd(u.UserPwd);
+                    }
+                }
 
+            }
+        }
+
+        /// <summary>
+        /// 密码以当前 Windows 用户的 DPAPI 加密后保存
+        /// </summary>
+        private static string ProtectPwd(string pwd)
+        {
+            return string.IsNullOrEmpty(pwd) ? pwd : Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(pwd), null, DataProtectionScope.CurrentUser));
+        }
+
+        /// <summary>
+        /// 解密保存的密码; 解不开的(如旧版保存的明文)当作没有保存
+        /// </summary>
+        private static string UnprotectPwd(string pwd)
+        {
+            try
+            {
+                return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(pwd), null, DataProtectionScope.CurrentUser));
+            }
+            catch
+            {
+                return "";
             }
         }
 

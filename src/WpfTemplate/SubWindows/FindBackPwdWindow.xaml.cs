@@ -47,7 +47,7 @@ namespace WpfTemplate.SubWindows
 			};
 			fwb = wbo.WebBrowser;
 			fwb.ObjectForScripting = htmlPublicObj;
-			fwb.Navigate(new Uri("http://admin.example/index.php/soft/Register/email/username/" + username));
+			fwb.Navigate(new Uri("https://admin.example/index.php/soft/Register/email/username/" + Uri.EscapeDataString(username)));
 			BdBrowser.Visibility = Visibility.Visible;
 
 		}

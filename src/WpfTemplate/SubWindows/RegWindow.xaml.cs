@@ -43,7 +43,7 @@ namespace WpfTemplate.SubWindows
             fwb = wbo.WebBrowser;//可操作的Browser
 
             fwb.ObjectForScripting = htmlPublicObj;
-            fwb.Navigate(new Uri("http://register.example/index.php/soft/Register/index/agentid/YOUR_AGENT_ID"));
+            fwb.Navigate(new Uri("https://register.example/index.php/soft/Register/index/agentid/YOUR_AGENT_ID"));
 
             BdBrowser.Visibility = Visibility.Visible;//网页是否显示隐藏掉
             

@@ -42,7 +42,8 @@ namespace WpfTemplate.SubWindows
             };
             this.fwb = this.wbo.WebBrowser;
             this.fwb.ObjectForScripting = this.htmlPublicObj;
-            this.fwb.Navigate(new Uri("http://backend.example/index.php/soft/PersonalCenter/index/username/" + UserService.UserName + "/password/" + UserService.UserPwd));
+            this.fwb.Navigate(new Uri("https://backend.example/index.php/soft/PersonalCenter/index/username/" + Uri.EscapeDataString(UserService.UserName)
+                + "/password/" + Uri.EscapeDataString(UserService.UserPwd)));
         }
 
         public void CallBack()
