@@ -51,15 +51,13 @@ namespace MyLib
 		{
 			System.Drawing.Imaging.ImageAttributes ImgAttributes = new System.Drawing.Imaging.ImageAttributes();
 			ImgAttributes.SetColorKey(transparencyColor, transparencyColor);
-			Rectangle rDestination = new Rectangle(0, 0, bmp.Width, bmp.Height);
-			Rectangle rSource = new Rectangle(0, 0, this.ClientRectangle.Width, this.ClientRectangle.Height);
 			// Drawn at natural size and centred with integer division, the key colour left out. A
 			// 32x32 bitmap in a 48x40 client lands at (8, 4). A larger bitmap gets negative offsets
 			// and is clipped.
 			e.Graphics.DrawImage(bmp, new Rectangle((this.ClientRectangle.Width-bmp.Width)/2, (this.ClientRectangle.Height-bmp.Height)/2, bmp.Width, bmp.Height),
 				0, 0, bmp.Width, bmp.Height, GraphicsUnit.Pixel, ImgAttributes);
 
-			Font myFont = new Font("Tatoma", 12, FontStyle.Regular);
+			Font myFont = new Font("Tahoma", 12, FontStyle.Regular);
 			StringFormat strFormat = new StringFormat();
 			strFormat.Alignment = StringAlignment.Center;
 			strFormat.LineAlignment = StringAlignment.Center;

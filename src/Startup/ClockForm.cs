@@ -189,7 +189,7 @@ namespace Startup {
 		}
 
 		private void OK_Click(object sender, System.EventArgs e) {
-			GlobalFunc.HMIBeep(1);
+			GlobalFunc.HMIBeep((int)Flag.Click);
 			System.DateTime clk;
 			// Date part comes from DatePicker and time of day from TimePicker, to the second; for
 			// example 6/11/2010 with 14:05:09 gives 2010-11-06 14:05:09.
@@ -210,15 +210,15 @@ namespace Startup {
 		}
 
 		/// <summary>
-		/// A tap on the form background beeps with code 0; buttons and the time picker use code 1.
+		/// A tap on the form background beeps as a touch; buttons and the time picker as a click.
 		/// </summary>
 		private void ClockForm_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e) {
-			GlobalFunc.HMIBeep(0);
+			GlobalFunc.HMIBeep((int)Flag.Touch);
 
 		}
 
 		private void TimePicker_ValueChanged(object sender, System.EventArgs e) {
-			GlobalFunc.HMIBeep(1);
+			GlobalFunc.HMIBeep((int)Flag.Click);
 
 		}
 
@@ -227,7 +227,7 @@ namespace Startup {
 		}
 
 		private void button1_Click(object sender, System.EventArgs e) {
-			GlobalFunc.HMIBeep(1);
+			GlobalFunc.HMIBeep((int)Flag.Click);
 
 		}
 

@@ -103,7 +103,7 @@ namespace Startup{
 		/// connectBox.
 		/// </summary>
 		private void OK_Click(object sender, System.EventArgs e){
-			GlobalFunc.HMIBeep(1);
+			GlobalFunc.HMIBeep((int)Flag.Click);
 		}
 
 		private void connectBox_SelectedIndexChanged(object sender, System.EventArgs e) {
@@ -114,11 +114,11 @@ namespace Startup{
 		}
 
 		private void Connection_MouseDown(object sender, MouseEventArgs e){
-			GlobalFunc.HMIBeep(0);
+			GlobalFunc.HMIBeep((int)Flag.Touch);
 		}
 
 		private void connectBox_GotFocus(object sender, System.EventArgs e){
-			GlobalFunc.HMIBeep(1);
+			GlobalFunc.HMIBeep((int)Flag.Click);
 		}	
 	}
 }

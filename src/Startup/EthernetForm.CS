@@ -64,9 +64,9 @@ namespace Startup
 			Keypad = new SetTextDlg();
 			vType.SelectedIndex = -1;
 
-			vAddress.MouseDown += new System.EventHandler(button1_Click);
-			vMask.MouseDown += new System.EventHandler(button1_Click);
-			vGatway.MouseDown += new System.EventHandler(button1_Click);
+			vAddress.MouseDown += new System.EventHandler(IpBox_MouseDown);
+			vMask.MouseDown += new System.EventHandler(IpBox_MouseDown);
+			vGatway.MouseDown += new System.EventHandler(IpBox_MouseDown);
 		}
 		public void SetLanguage()
 		{
@@ -149,7 +149,7 @@ namespace Startup
 			
 		}
 
-		private void button1_Click(object sender, System.EventArgs e)
+		private void IpBox_MouseDown(object sender, System.EventArgs e)
 		{
 			GlobalFunc.HMIBeep((int)Flag.Click);
 			Keypad.Top = this.Top;

@@ -67,8 +67,7 @@ namespace Startup
 		/// <summary>
 		/// Each non-empty key replaces the first "__" after the keys already inserted, in order, so a
 		/// key's own "__" stays. An empty key is skipped, so the next key fills that marker.
-		/// "Copy __ to __" with "A", "B" gives "Copy A to B". Remove(index, 2) assumes s_Key is two
-		/// characters long.
+		/// "Copy __ to __" with "A", "B" gives "Copy A to B".
 		/// </summary>
 		public static String GetString(String strTerm, String Key1, String Key2, String Key3)
 		{
@@ -78,7 +77,7 @@ namespace Startup
 			if (Key1 != ""){
 				index = str.IndexOf(s_Key, next);
 				if (index >= 0){
-					str = str.Remove(index, 2);
+					str = str.Remove(index, s_Key.Length);
 					str = str.Insert(index, Key1);
 					next = index + Key1.Length;
 				}
@@ -86,7 +85,7 @@ namespace Startup
 			if (Key2 != ""){
 				index = str.IndexOf(s_Key, next);
 				if (index >= 0){
-					str = str.Remove(index, 2);
+					str = str.Remove(index, s_Key.Length);
 					str = str.Insert(index, Key2);
 					next = index + Key2.Length;
 				}
@@ -94,7 +93,7 @@ namespace Startup
 			if (Key3 != ""){
 				index = str.IndexOf(s_Key, next);
 				if (index >= 0){
-					str = str.Remove(index, 2);
+					str = str.Remove(index, s_Key.Length);
 					str = str.Insert(index, Key3);
 					next = index + Key3.Length;
 				}

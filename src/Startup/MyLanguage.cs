@@ -778,7 +778,7 @@ namespace Startup
 			{
 				j = nLenX - i - 1;
 				Sec = terms[j, 0];
-				Key = "String"; ;
+				Key = "String";
 				Val1 = terms[j, 1];
 				Val2 = terms[j, 2];
 				if (!iniFile.IsSecExists(Sec))

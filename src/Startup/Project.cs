@@ -33,7 +33,7 @@ namespace Startup
         	this.comboBox4.Name = "comboBox4";
         	this.comboBox4.Size = new System.Drawing.Size(100, 31);
         	this.comboBox4.TabIndex = 21;
-        	this.comboBox4.GotFocus += new System.EventHandler(this.comboBox3_GotFocus);
+        	this.comboBox4.GotFocus += new System.EventHandler(this.actionBox_GotFocus);
         	// 
         	// label4
         	// 
@@ -62,7 +62,7 @@ namespace Startup
         	this.comboBox2.Name = "comboBox2";
         	this.comboBox2.Size = new System.Drawing.Size(100, 31);
         	this.comboBox2.TabIndex = 19;
-        	this.comboBox2.GotFocus += new System.EventHandler(this.comboBox3_GotFocus);
+        	this.comboBox2.GotFocus += new System.EventHandler(this.actionBox_GotFocus);
         	// 
         	// OK
         	// 
@@ -83,7 +83,7 @@ namespace Startup
         	this.bt_Clear.Size = new System.Drawing.Size(89, 35);
         	this.bt_Clear.TabIndex = 25;
         	this.bt_Clear.Text = "Clear";
-        	this.bt_Clear.Click += new System.EventHandler(this.button1_Click);
+        	this.bt_Clear.Click += new System.EventHandler(this.bt_Clear_Click);
         	// 
         	// bt_Save
         	// 
@@ -165,7 +165,7 @@ namespace Startup
         	this.Controls.Add(this.OK);
         	this.Name = "Project";
         	this.Text = "Project";
-        	this.Load += new System.EventHandler(this.Instrument_Load);
+        	this.Load += new System.EventHandler(this.Project_Load);
         	this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Project_MouseDown);
         	this.ResumeLayout(false);
         }
@@ -258,7 +258,7 @@ namespace Startup
 	        bt_Clear.Text = LangFuncs.GetString("Clear");
 
         }
-        private void Instrument_Load(object sender, System.EventArgs e)
+        private void Project_Load(object sender, System.EventArgs e)
         {
         }
 
@@ -266,12 +266,12 @@ namespace Startup
         {
             // Only touches on the form's own background reach this handler, not touches on its
             // child controls.
-            GlobalFunc.HMIBeep(0);
+            GlobalFunc.HMIBeep((int)Flag.Touch);
         }
 
         private void OK_Click(object sender, System.EventArgs e)
         {
-            GlobalFunc.HMIBeep(1);
+            GlobalFunc.HMIBeep((int)Flag.Click);
             // The button's DialogResult closes the dialog, so no Close call is needed here.
             this.Function = 0;
         }
@@ -280,14 +280,14 @@ namespace Startup
         /// Shared by comboBox2 and comboBox4 only. The download and upload lists do not click when
         /// they get focus.
         /// </summary>
-        private void comboBox3_GotFocus(object sender, EventArgs e)
+        private void actionBox_GotFocus(object sender, EventArgs e)
         {
-            GlobalFunc.HMIBeep(1);
+            GlobalFunc.HMIBeep((int)Flag.Click);
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void bt_Clear_Click(object sender, EventArgs e)
         {
-            GlobalFunc.HMIBeep(1);
+            GlobalFunc.HMIBeep((int)Flag.Click);
             // Answering No leaves Function unchanged and keeps the dialog open. Yes sets the code
             // before Close so it is in place when the dialog ends.
             if (MessageBox.Show(LangFuncs.GetString("ClearThisProject"), LangFuncs.GetString("System"), MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
@@ -299,7 +299,7 @@ namespace Startup
 
         private void bt_Save_Click(object sender, EventArgs e)
         {
-            GlobalFunc.HMIBeep(1);
+            GlobalFunc.HMIBeep((int)Flag.Click);
           	if (MessageBox.Show(LangFuncs.GetString("Save project to removable disk"), LangFuncs.GetString("System"), MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
             {
             	this.Function = 2;
@@ -309,7 +309,7 @@ namespace Startup
 
         private void bt_Load_Click(object sender, EventArgs e)
         {
-            GlobalFunc.HMIBeep(1);
+            GlobalFunc.HMIBeep((int)Flag.Click);
           	if ( MessageBox.Show( LangFuncs.GetString("Want Load project from removable disk"), LangFuncs.GetString("System"), MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
             {
             	this.Function = 1;

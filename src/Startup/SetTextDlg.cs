@@ -582,7 +582,7 @@ namespace Startup
       {
         // Every keymap row must hold at least 48 characters. Character i labels key i, and the
         // label is what gets typed, so a blank in a row makes a key that types a space.
-        Btns[i].Text = keymap[idx].ToCharArray()[i].ToString();
+        Btns[i].Text = keymap[idx][i].ToString();
         Btns[i].Invalidate();
       }
 

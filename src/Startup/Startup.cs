@@ -168,7 +168,7 @@ namespace Startup
 
         public void button1_Click(object sender, EventArgs e)
         {
-            GlobalFunc.HMIBeep(1);
+            GlobalFunc.HMIBeep((int)Flag.Click);
             this.Close();
         }
 
@@ -336,17 +336,17 @@ namespace Startup
 
         private void ProjectUpload_MouseDown(object sender, MouseEventArgs e)
         {
-            GlobalFunc.HMIBeep(0);
+            GlobalFunc.HMIBeep((int)Flag.Touch);
         }
 
         private void LoadBt_Click(object sender, EventArgs e)
         {
-            GlobalFunc.HMIBeep(1);
+            GlobalFunc.HMIBeep((int)Flag.Click);
         }
 
         private void pathBox_GotFocus(object sender, EventArgs e)
         {
-            GlobalFunc.HMIBeep(1);
+            GlobalFunc.HMIBeep((int)Flag.Click);
         }
 
         protected override void Dispose(bool disposing)
