@@ -171,13 +171,13 @@ namespace WpfTemplate
 
 			pathGeometry.Figures = new System.Windows.Media.PathFigureCollection() { pathfigure };
 		}
-		private System.Drawing.Image GetWebImage(System.Windows.Forms.WebBrowser WebCtl, System.Windows.Forms.HtmlElement ImgeTag)
+		private System.Drawing.Image GetWebImage(System.Windows.Forms.WebBrowser WebCtl, System.Windows.Forms.HtmlElement ImageTag)
 		{
 			var WebDoc = (mshtml.HTMLDocument)WebCtl.Document.DomDocument;
 			var WebBody = (mshtml.HTMLBody)WebDoc.body;
 
 			var objControl = (mshtml.IHTMLControlRange)WebBody.createControlRange();
-			var ControlEle = (mshtml.IHTMLControlElement)ImgeTag.DomElement;
+			var ControlEle = (mshtml.IHTMLControlElement)ImageTag.DomElement;
 
 			//复制剪切板原有的各种格式的内容(不只图片)
 			var ClipData = new System.Windows.Forms.DataObject();//Begin

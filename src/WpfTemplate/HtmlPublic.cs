@@ -50,7 +50,7 @@ namespace WpfTemplate
         public void RegCallBack(string username)
         {
             SubWindows.RegWindow leader = (SubWindows.RegWindow)owner;
-            leader.RegCallBall(username);
+            leader.RegCallBack(username);
             Console.WriteLine("注册回调函数");
         }
         public void ChangePwd(bool result)

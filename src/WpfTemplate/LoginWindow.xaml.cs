@@ -138,8 +138,8 @@ namespace WpfTemplate
             {
                 txtUserName.Text = UserService.UserName;
 
-                chkSavePwd.IsChecked = UserService.isSaveInfo == "true" ? true : false;
-                chkAutoLogin.IsChecked = UserService.isAutoLogin == "true" ? true : false;
+                chkSavePwd.IsChecked = UserService.isSaveInfo == "true";
+                chkAutoLogin.IsChecked = UserService.isAutoLogin == "true";
             }
             if (UserService.lstUserData != null)
             {
@@ -181,8 +181,8 @@ namespace WpfTemplate
                            };
                 foreach (var item in good)
                 {
-                    chkSavePwd.IsChecked = item.isSaveInfo == "true" ? true : false;
-                    chkAutoLogin.IsChecked = item.isAutoLogin == "true" ? true : false;
+                    chkSavePwd.IsChecked = item.isSaveInfo == "true";
+                    chkAutoLogin.IsChecked = item.isAutoLogin == "true";
 
                     if (chkSavePwd.IsChecked == true)
                         txtUserPwd.Password = item.UserPwd;

@@ -100,7 +100,7 @@ namespace WpfTemplate
 
             htmlPublicObj = new HtmlPublic(this);
 
-            lab_Verion.Content = "版本：V " + 1.5.ToString("f1") + " " ;
+            lab_Verion.Content = "版本：V " + PublicVariablesService.SoftVersion.ToString("f1") + " " ;
             // 程序标题
             this.Title = PublicVariablesService.Title ?? "快推宝";
 
@@ -318,7 +318,7 @@ namespace WpfTemplate
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void button_MouserLeave(object sender, RoutedEventArgs e)
+        private void button_MouseLeave(object sender, RoutedEventArgs e)
         {
             Button tempb = sender as Button;
             int softid = Convert.ToInt32(tempb.Tag.ToString());
@@ -371,7 +371,7 @@ namespace WpfTemplate
             newButton.Click += new RoutedEventHandler(ProductButton_MouseLeft);
             newButton.MouseRightButtonDown += new MouseButtonEventHandler(ProductButton_MouseRight);
             newButton.MouseEnter += new MouseEventHandler(this.button_MouseOver);
-            newButton.MouseLeave += new MouseEventHandler(this.button_MouserLeave);
+            newButton.MouseLeave += new MouseEventHandler(this.button_MouseLeave);
 
             SoftobjSmall.DownloadComplete += new TComplete(dele_DownloadComplete);
             newButton.DataContext = SoftobjSmall;
@@ -519,7 +519,6 @@ namespace WpfTemplate
         /// </summary>
         public void Tiaozhuan()
         {
-            TabMain.SelectedIndex = 3;
             TabMain.SelectedIndex = 3;
         }
         #region 右键操作安装 口碑 卸载 修复

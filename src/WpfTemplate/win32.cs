@@ -37,8 +37,8 @@ namespace WpfTemplate
 			}
 			public POINTAPI(System.Drawing.Point pt)
 			{
-				X = System.Convert.ToInt32(pt.X);
-				Y = System.Convert.ToInt32(pt.Y);
+				X = pt.X;
+				Y = pt.Y;
 			}
 			public POINTAPI(System.Windows.Point pt)
 			{

@@ -260,8 +260,8 @@ namespace WpfTemplate.SoftBox_Core
         {
             if (File.Exists(iniFilePath))
             {
-                long OpStation = WritePrivateProfileString(Section, Key, Value, iniFilePath);
-                if (OpStation == 0)
+                int written = WritePrivateProfileString(Section, Key, Value, iniFilePath);
+                if (written == 0)
                 {
                     return false;
                 }

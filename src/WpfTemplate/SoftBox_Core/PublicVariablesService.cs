@@ -233,14 +233,14 @@ namespace WpfTemplate.SoftBox_Core
             changepwlink = GetTryDictionaryValue(boxinfo, "changepwlink") ?? "";
 
             //公告信息进行反序列化
-            DeEncoderJsonForListAnnounceItem();
+            LoadAnnounceItems();
             return true;
         }
 
         /// <summary>
         /// 读取公告信息
         /// </summary>
-        public static void DeEncoderJsonForListAnnounceItem()
+        public static void LoadAnnounceItems()
         {
             if (RwxCom.Announce_Pop != null)
             {

@@ -165,9 +165,9 @@ namespace WpfTemplate.SoftBox_Core
                 using (FileStream fs = new FileStream(UserDataPath, FileMode.Open))
                 {
                     int len = (int)fs.Length;
-                    var buffur = new byte[len];
-                    fs.Read(buffur, 0, buffur.Length);
-                    string sJsonUserData = Encoding.UTF8.GetString(buffur);
+                    var buffer = new byte[len];
+                    fs.Read(buffer, 0, buffer.Length);
+                    string sJsonUserData = Encoding.UTF8.GetString(buffer);
                     lstUserData = PublicFunction.DeserializeObject<List<UserModel>>(sJsonUserData);
                 }
                 if (lstUserData != null)

@@ -8,7 +8,7 @@ namespace WpfTemplate.SubWindows
 		public AboutWindow()
 		{
 			InitializeComponent();
-            this.txt_Verion.Text = "版本：V " + 1.5.ToString("f1") + " ";
+            this.txt_Verion.Text = "版本：V " + SoftBox_Core.PublicVariablesService.SoftVersion.ToString("f1") + " ";
 		}
 		private void btn_Ok_Click(object sender, System.Windows.RoutedEventArgs e)
 		{

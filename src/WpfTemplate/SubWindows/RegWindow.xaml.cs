@@ -53,7 +53,7 @@ namespace WpfTemplate.SubWindows
         /// 注册登录调用
         /// </summary>
         /// <param name="username"></param>
-        public void RegCallBall(string username)
+        public void RegCallBack(string username)
         {
             LoginWindow mywindow = (LoginWindow)owner;
             mywindow.txtUserName.Text = username;

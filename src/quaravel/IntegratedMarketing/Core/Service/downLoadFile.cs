@@ -56,7 +56,7 @@ namespace quaravel.IntegratedMarketing.Core.Service
         private string baseurl;
         private string RouterBaseurl;
         private string version;
-        private string RouterVesion;
+        private string RouterVersion;
         private int FileCount;
         private int FileCurCount;
         private string FileCurName;
@@ -116,7 +116,7 @@ namespace quaravel.IntegratedMarketing.Core.Service
                 UpdateFileList filelist = JsonConvert.DeserializeObject<UpdateFileList>(returnStr);
                 if (filelist.files != null)
                 {
-                    RouterVesion = filelist.version;
+                    RouterVersion = filelist.version;
                     RouterBaseurl = filelist.baseurl;
                     DirList.Add(@"save\Routers\");
                     foreach (UpdateFile item in filelist.files)
@@ -156,7 +156,7 @@ namespace quaravel.IntegratedMarketing.Core.Service
                 System.Console.WriteLine(item.filename + " " + _Precent);
                 //路由文件取自路由自己的地址; 内容与哈希不符的文件不保留
                 string fileBaseurl = item.filename.StartsWith(@"save\Routers\") ? RouterBaseurl : baseurl;
-                bool downloadGoon = DeownloadFile(desFile, Path.Combine(fileBaseurl, item.hash + ".file"))
+                bool downloadGoon = DownloadFile(desFile, Path.Combine(fileBaseurl, item.hash + ".file"))
                     && GetMD5HashFromFile(desFile) == item.hash;
                 if (!downloadGoon)
                 {
@@ -172,7 +172,7 @@ namespace quaravel.IntegratedMarketing.Core.Service
             }
             if (CheckRouter && AllDownloaded)
             {
-                WriteVersionFile(VersionRouterPath, RouterVesion);
+                WriteVersionFile(VersionRouterPath, RouterVersion);
             }
             //创建Res文件夹
             if (!Directory.Exists(Application.StartupPath + @"\Res\Application\" + ProductsKey + @"\Res"))
@@ -451,9 +451,9 @@ namespace quaravel.IntegratedMarketing.Core.Service
         }
 
         //文件的下载主体方法
-        public bool DeownloadFile(string strFileName, string file)
+        public bool DownloadFile(string strFileName, string file)
         {
-            bool bResut = false;
+            bool bResult = false;
             long startPosition = 0;
             FileStream fileWriter;
             Stream st = null;
@@ -480,11 +480,11 @@ namespace quaravel.IntegratedMarketing.Core.Service
                 st = Myrq.GetResponse().GetResponseStream();
                 byte[] byteBuffer = new byte[512];
                 int nSizeTemp = 0;
-                nSizeTemp = st.Read(byteBuffer, 0, 512);
+                nSizeTemp = st.Read(byteBuffer, 0, byteBuffer.Length);
                 while (nSizeTemp > 0)
                 {
                     fileWriter.Write(byteBuffer, 0, nSizeTemp);
-                    nSizeTemp = st.Read(byteBuffer, 0, 512);
+                    nSizeTemp = st.Read(byteBuffer, 0, byteBuffer.Length);
                     FileCurSize += nSizeTemp;
                     Precent = (int)Math.Round(FileCurSize / FileSize * 100, 0);
                     ShowPercent(this._Precent);
@@ -492,19 +492,19 @@ namespace quaravel.IntegratedMarketing.Core.Service
                 }
                 fileWriter.Close();
                 st.Close();
-                bResut = true;
+                bResult = true;
 
 
             }
             catch (WebException webEx)
             {
                 SaveLog(string.Format("异常消息：{0}，异常堆栈信息：{1}", webEx.Message, webEx.StackTrace), null);
-                bResut = false;
+                bResult = false;
             }
             catch (Exception ex)
             {
                 SaveLog(string.Format("异常消息：{0}，异常堆栈信息：{1}", ex.Message, ex.StackTrace), null);
-                bResut = false;
+                bResult = false;
             }
             finally
             {
@@ -514,7 +514,7 @@ namespace quaravel.IntegratedMarketing.Core.Service
                     st.Close();
                 }
             }
-            return bResut;
+            return bResult;
         }
 
         
