@@ -313,8 +313,8 @@ namespace Startup
 
       if (snapToLineDifH > 0)
       {
-        // Same remainder split as for the width. For example, 407 usable pixels over 6 rows leave
-        // 5, so the top margin gets 2 and the bottom 3, giving rows 407/6 − 4 = 63 pixels tall.
+        // Same remainder split as for the width. For example, 410 usable pixels over 11 rows leave
+        // 3, so the top margin gets 1 and the bottom 2, giving rows 410/11 − 4 = 33 pixels tall.
         screenTBorder += snapToLineDifH / 2;
         screenBBorder += snapToLineDifH - snapToLineDifH / 2;
       }
