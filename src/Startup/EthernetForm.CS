@@ -56,7 +56,7 @@ namespace Startup
 		private System.Windows.Forms.Label label4;
 		private MyTextBox vAddress;
 		private MyTextBox vMask;
-		private MyTextBox vGatway;
+		private MyTextBox vGateway;
 
 		public EthernetForm()
 		{
@@ -66,7 +66,7 @@ namespace Startup
 
 			vAddress.MouseDown += new System.EventHandler(IpBox_MouseDown);
 			vMask.MouseDown += new System.EventHandler(IpBox_MouseDown);
-			vGatway.MouseDown += new System.EventHandler(IpBox_MouseDown);
+			vGateway.MouseDown += new System.EventHandler(IpBox_MouseDown);
 		}
 		public void SetLanguage()
 		{
@@ -128,7 +128,7 @@ namespace Startup
 				vMask.Text = "255.255.255.0";
 			}
 			val = Registry.GetValue(strKeyName, "DefaultGateway", "");
-			vGatway.Text = GetString(val);
+			vGateway.Text = GetString(val);
 		}
 
 		private void vType_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -137,13 +137,13 @@ namespace Startup
 			{
 				vAddress.Visible = false;
 				vMask.Visible = false;
-				vGatway.Visible = false;
+				vGateway.Visible = false;
 			}
 			else
 			{
 				vAddress.Visible= true;
 				vMask.Visible = true;
-				vGatway.Visible = true;
+				vGateway.Visible = true;
 
 			}
 			
@@ -173,7 +173,7 @@ namespace Startup
 				MessageBox.Show(LangFuncs.GetString("MaskWrong"), "IP", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
 				return;
 			}
-			if (!CheckInput(vGatway.Text.Trim())&&vGatway.Text!="")
+			if (!CheckInput(vGateway.Text.Trim())&&vGateway.Text!="")
 			{
 				MessageBox.Show(LangFuncs.GetString("GatewayWrong"), "IP", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
 				return;
@@ -181,10 +181,10 @@ namespace Startup
 			Registry.SetValue(strKeyName, "EnableDHCP", vType.SelectedIndex, RegistryValueKind.DWord);
 			Registry.SetValue(strKeyName, "IpAddress", vAddress.Text.Trim(), RegistryValueKind.String);
 			Registry.SetValue(strKeyName, "Subnetmask", vMask.Text.Trim(), RegistryValueKind.String);
-			Registry.SetValue(strKeyName, "DefaultGateway", vGatway.Text.Trim(), RegistryValueKind.String);
+			Registry.SetValue(strKeyName, "DefaultGateway", vGateway.Text.Trim(), RegistryValueKind.String);
 			uint HKEY_LOCAL_MACHINE = 0x80000002;
 			RegFlushKey(HKEY_LOCAL_MACHINE);
-			this.UpdatAdapter();
+			this.UpdateAdapter();
 			this.Close();
 		}
 
@@ -222,7 +222,7 @@ namespace Startup
 			return CanUse;
 		}
 
-		void UpdatAdapter()
+		void UpdateAdapter()
 		{
 			uint cbRet = 0;
 			int i;
@@ -284,7 +284,7 @@ namespace Startup
 			this.label4 = new System.Windows.Forms.Label();
 			this.vAddress = new Startup.MyTextBox();
 			this.vMask = new Startup.MyTextBox();
-			this.vGatway = new Startup.MyTextBox();
+			this.vGateway = new Startup.MyTextBox();
 			this.SuspendLayout();
 			// 
 			// label1
@@ -361,13 +361,13 @@ namespace Startup
 			this.vMask.Size = new System.Drawing.Size(136, 42);
 			this.vMask.TabIndex = 24;
 			// 
-			// vGatway
+			// vGateway
 			// 
-			this.vGatway.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular);
-			this.vGatway.Location = new System.Drawing.Point(98, 124);
-			this.vGatway.Name = "vGatway";
-			this.vGatway.Size = new System.Drawing.Size(136, 42);
-			this.vGatway.TabIndex = 25;
+			this.vGateway.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular);
+			this.vGateway.Location = new System.Drawing.Point(98, 124);
+			this.vGateway.Name = "vGateway";
+			this.vGateway.Size = new System.Drawing.Size(136, 42);
+			this.vGateway.TabIndex = 25;
 			// 
 			// EthernetForm
 			// 
@@ -376,7 +376,7 @@ namespace Startup
 			this.AutoScroll = true;
 			this.ClientSize = new System.Drawing.Size(268, 215);
 			this.ControlBox = false;
-			this.Controls.Add(this.vGatway);
+			this.Controls.Add(this.vGateway);
 			this.Controls.Add(this.vMask);
 			this.Controls.Add(this.vAddress);
 			this.Controls.Add(this.label4);

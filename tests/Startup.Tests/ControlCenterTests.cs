@@ -140,7 +140,7 @@ namespace Startup.Tests
 					dlg.vType.SelectedIndex = 0;
 					TestEnv.Press(TestEnv.Get<TextBox>(dlg, "vAddress"));
 					TestEnv.Get<TextBox>(dlg, "vMask").Text = "255.255.0.0";
-					TestEnv.Get<TextBox>(dlg, "vGatway").Text = "";
+					TestEnv.Get<TextBox>(dlg, "vGateway").Text = "";
 					TestEnv.Get<Button>(dlg, "OK").PerformClick();
 				});
 				cc.Open("IP1");
